@@ -1,0 +1,27 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PrivateDiary.Tests
+{
+    // One test for each job of the program, through the real Form1, its event wiring and its files.
+    public class JobTests : FormTest
+    {
+        [Fact]
+        public void StartShowsTodayAndAsksForANewDiary()
+        {
+            Form1 form = this.Open();
+            Assert.Equal("Private Diary v" + Version, form.Text);
+            Assert.StartsWith(Today.DayOfWeek + " " + Today.Day, form.Label1.Text);
+            Assert.Equal(Today.ToString("MMMM"), form.Label2.Text);
+            Assert.Equal(Today.Year.ToString(), form.Label3.Text);
+            Assert.Equal(Color.Purple, form.TextBox3.BackColor);
+            Assert.StartsWith("To create a new diary for " + Today.Year, form.TextBox1.Text);
+        }
+    }
+}
