@@ -519,7 +519,7 @@ namespace PrivateDiary
             int num1 = checked(this.TheDate.Day);
             int num2 = Convert.ToInt32(num1.ToString().Substring(checked(this.TheDate.Day.ToString().Length - 1)));
             this.Label1.Text = this.TheDate.DayOfWeek.ToString() + " " + this.TheDate.Day.ToString();
-            if (checked(checked(this.TheDate.Day > 10) && checked(this.TheDate.Day < 20)) || checked(num2 > 3))
+            if (checked(checked(this.TheDate.Day > 10) && checked(this.TheDate.Day < 20)) || checked(num2 > 3 || num2 == 0))
                 this.Label1.Text += "th";
             else if (num2 == 3)
                 this.Label1.Text += "rd";

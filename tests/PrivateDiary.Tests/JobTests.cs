@@ -23,5 +23,17 @@ namespace PrivateDiary.Tests
             Assert.Equal(Color.Purple, form.TextBox3.BackColor);
             Assert.StartsWith("To create a new diary for " + Today.Year, form.TextBox1.Text);
         }
+
+        [Fact]
+        public void DateBarGivesEachDayItsOrdinal()
+        {
+            Form1 form = this.Open();
+            foreach (string day in new[] { "1st", "2nd", "3rd", "4th", "10th", "11th", "12th", "13th", "20th", "21st", "22nd", "23rd", "30th" })
+            {
+                DateTime date = new DateTime(Today.Year - 1, 1, int.Parse(day.Substring(0, day.Length - 2)));
+                this.Calendar.SetDate(date);
+                Assert.Equal(date.DayOfWeek + " " + day, form.Label1.Text);
+            }
+        }
     }
 }
