@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
+using System.Linq;
 using PrivateDiary.Properties;
 
 namespace PrivateDiary
@@ -23,7 +24,7 @@ namespace PrivateDiary
         private int Mspeed = 25;
         private string AmountChange;
         private string TmpPhrase = "";
-        private string[] DiaryDays = new string[366];
+        private string[] DiaryDays = Enumerable.Repeat("", 366).ToArray();
         public FontDialog FontDialog1;
         private IContainer components;
         internal TextBox TextBox1;

@@ -25,6 +25,24 @@ namespace PrivateDiary.Tests
         }
 
         [Fact]
+        public void PassphraseCreatesTheYearWithEmptyDays()
+        {
+            Form1 form = this.Open();
+            Assert.StartsWith("please enter at least one character as your passphrase", Answer(DialogResult.OK, () => this.Passphrase("")));
+            Assert.False(File.Exists(YearFile));
+            this.Passphrase("abc");
+            Assert.True(File.Exists(YearFile));
+            Assert.Equal(Color.Green, form.TextBox3.BackColor);
+            Assert.Equal("Created", form.Button1.Text);
+            form.TextBox1.AppendText("a day to find");
+            this.Calendar.SetDate(Today.AddDays(-1));
+            Assert.StartsWith("No Entry for today. The next entry is on " + Today.ToLongDateString() + ".", form.TextBox1.Text);
+            form.TextBox5.Text = "find";
+            form.Button7.PerformClick();
+            Assert.Equal("find", form.TextBox1.SelectedText);
+        }
+
+        [Fact]
         public void DateBarGivesEachDayItsOrdinal()
         {
             Form1 form = this.Open();
