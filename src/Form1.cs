@@ -85,6 +85,7 @@ namespace PrivateDiary
             {
                 this.FontDialog1 = new FontDialog();
                 FontDialog fontDialog = this.FontDialog1;
+                fontDialog.ShowApply = true;
                 fontDialog.Apply += new EventHandler(this.FontDialog1_Apply);
             }
             catch
@@ -742,7 +743,7 @@ namespace PrivateDiary
 
         protected void LoadTheSettings()
         {
-            this.Invoke((Delegate)new Form1.TimerDelegate(this.SettingsLoad));
+            this.BeginInvoke((Delegate)new Form1.TimerDelegate(this.SettingsLoad));
         }
 
         private void CheckBox1_CheckedChanged(object sender, EventArgs e)
