@@ -216,7 +216,7 @@ namespace PrivateDiary
                     int index3 = 0;
                     while (index3 <= checked(this.TextBox3.Text.Length - 1))
                     {
-                        this.Key[index3] = Convert.ToByte(charArray[index3]);
+                        this.Key[index3] = (byte)charArray[index3];
                         checked { ++index3; }
                     }
                     this.DiarySave(TheYear);
@@ -557,7 +557,7 @@ namespace PrivateDiary
                     return;
                 this.TextBox1.Text = "";
                 int dayOfYear = this.TheDate.DayOfYear;
-                while (dayOfYear < 366)
+                while (dayOfYear <= 366)
                 {
                     if (this.DiaryDays[dayOfYear - 1] != "")
                     {
@@ -694,7 +694,7 @@ namespace PrivateDiary
                         int index2 = 0;
                         while (index2 <= checked(this.PassPhrase.Length - 1))
                         {
-                            this.Key[index2] = Convert.ToByte(charArray[index2]);
+                            this.Key[index2] = (byte)charArray[index2];
                             checked { ++index2; }
                         }
                         this.DiarySave(this.TheDate.Year);
@@ -719,7 +719,7 @@ namespace PrivateDiary
                     int index2 = 0;
                     while (index2 <= checked(this.PassPhrase.Length - 1))
                     {
-                        this.Key[index2] = Convert.ToByte(charArray[index2]);
+                        this.Key[index2] = (byte)charArray[index2];
                         checked { ++index2; }
                     }
                     if (this.TextBox3.BackColor == Color.Purple)
@@ -875,7 +875,7 @@ namespace PrivateDiary
                     int num = checked(this.TextBox1.SelectionStart + this.TextBox5.Text.Length);
                     checked {
                         int dayOfYear = dateTime1.DayOfYear;
-                        int index = 365;
+                        int index = 366;
                         while (dayOfYear <= index)
                         {
                             if (dateTime1 > DateTime.Today)
@@ -906,7 +906,7 @@ namespace PrivateDiary
                 {
                     checked {
                         int dayOfYear = dateTime1.DayOfYear;
-                        int index = 365;
+                        int index = 366;
                         while (dayOfYear <= index)
                         {
                             if (this.DiaryDays[dayOfYear - 1].Contains(this.TextBox5.Text))

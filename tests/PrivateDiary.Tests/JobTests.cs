@@ -98,6 +98,10 @@ namespace PrivateDiary.Tests
             Assert.StartsWith("Passphrase mismatch.", form.TextBox1.Text);
             this.Passphrase("new");
             Assert.Equal("entry", form.TextBox1.Text);
+            Answer(DialogResult.Yes, () => this.Passphrase("пароль"));
+            form = this.Open();
+            this.Passphrase("пароль");
+            Assert.Equal("entry", form.TextBox1.Text);
         }
 
         [Fact]
@@ -144,6 +148,18 @@ namespace PrivateDiary.Tests
             form.Button7.PerformClick();
             Assert.Equal(169, form.Button5.Top);
             Assert.True(form.TextBox5.Focused);
+
+            DateTime leapDay = new DateTime(2024, 12, 31);
+            this.Calendar.SetDate(leapDay);
+            this.Passphrase("abc");
+            form.TextBox1.AppendText("leap leap");
+            this.Calendar.SetDate(leapDay.AddDays(-1));
+            Assert.StartsWith("No Entry for today. The next entry is on " + leapDay.ToLongDateString() + ".", form.TextBox1.Text);
+            form.TextBox5.Text = "leap";
+            Assert.Equal("", Answer(DialogResult.OK, () => form.Button7.PerformClick()));
+            Assert.Equal(leapDay, this.Calendar.SelectionStart);
+            Assert.Equal("", Answer(DialogResult.OK, () => Raise(form.TextBox1, "OnKeyUp", new KeyEventArgs(Keys.F3))));
+            Assert.Equal(5, form.TextBox1.SelectionStart);
         }
 
         [Fact]
