@@ -492,17 +492,9 @@ namespace PrivateDiary
 
         private void MonthCalendar1_DateChanged(object sender, DateRangeEventArgs e)
         {
-            bool flag1 = false;
-            bool flag = flag1;
-            if (!flag)
-                flag = this.TheDate != this.MonthCalendar1.SelectionStart;
-            if (flag)
+            if (this.TheDate != this.MonthCalendar1.SelectionStart)
             {
-                bool flag2 = false;
-                flag = flag2;
-                if (!flag)
-                    flag = this.MonthCalendar1.SelectionStart > DateTime.Today;
-                if (flag)
+                if (this.MonthCalendar1.SelectionStart > DateTime.Today)
                     this.MonthCalendar1.SetDate(DateTime.Today);
                 this.SetTheDate(this.MonthCalendar1.SelectionStart);
             }
@@ -608,19 +600,11 @@ namespace PrivateDiary
 
         private void TextBox1_TextChanged(object sender, EventArgs e)
         {
-            bool flag1 = false;
-            bool flag = flag1;
-            if (!flag)
-                flag = this.TextBox1.Text == "Please enter your Passphrase to load this year.";
-            if (!flag)
-                flag = this.TextBox1.Text.StartsWith("To create a new diary for ");
-            if (!flag)
-                flag = this.TextBox1.Text == "Passphrase mismatch. Please try entering your passphrase for the selected year again.";
-            if (!flag)
-                flag = this.TextBox1.Text.StartsWith("No Entry for today.");
-            if (!flag)
-                flag = this.TextBox1.Text == "There are no more entries for this year.";
-            if (flag)
+            if (this.TextBox1.Text == "Please enter your Passphrase to load this year."
+                || this.TextBox1.Text.StartsWith("To create a new diary for ")
+                || this.TextBox1.Text == "Passphrase mismatch. Please try entering your passphrase for the selected year again."
+                || this.TextBox1.Text.StartsWith("No Entry for today.")
+                || this.TextBox1.Text == "There are no more entries for this year.")
                 return;
             if (this.DiaryDays[this.TheDate.DayOfYear - 1] != this.TextBox1.Text)
             {
@@ -640,11 +624,7 @@ namespace PrivateDiary
         {
             try
             {
-                bool flag1 = false;
-                bool flag = flag1;
-                if (!flag)
-                    flag = this.TextBox2.Text != "";
-                if (!flag)
+                if (this.TextBox2.Text == "")
                     return;
                 this.Mspeed = int.Parse(this.TextBox2.Text);
             }
@@ -762,15 +742,9 @@ namespace PrivateDiary
                 this.Button5.Top = 169;
             else
                 this.Button5.Top = 0;
-            bool flag1 = false;
-            bool flag = flag1;
-            if (!flag)
-                flag = this.TextBox1.Text == "Please enter your Passphrase to load this year.";
-            if (!flag)
-                flag = this.TextBox1.Text.StartsWith("To create a new diary for ");
-            if (!flag)
-                flag = this.TextBox1.Text == "Passphrase mismatch. Please try entering your passphrase for the selected year again.";
-            if (flag)
+            if (this.TextBox1.Text == "Please enter your Passphrase to load this year."
+                || this.TextBox1.Text.StartsWith("To create a new diary for ")
+                || this.TextBox1.Text == "Passphrase mismatch. Please try entering your passphrase for the selected year again.")
                 this.TextBox3.Focus();
             else
                 this.TextBox1.Focus();
@@ -858,10 +832,7 @@ namespace PrivateDiary
 
         private void SearchForText()
         {
-            bool flag = false;
-            if (!flag)
-                flag = string.IsNullOrEmpty(this.TextBox5.Text);
-            if (flag)
+            if (string.IsNullOrEmpty(this.TextBox5.Text))
             {
                 this.Button5.Top = 169;
                 this.TextBox5.Focus();
@@ -942,11 +913,7 @@ namespace PrivateDiary
 
         private void TextBox5_TextChanged(object sender, EventArgs e)
         {
-            bool flag1 = false;
-            bool flag = flag1;
-            if (!flag)
-                flag = this.TextBox5.Text != "";
-            if (!flag)
+            if (this.TextBox5.Text == "")
                 return;
             this.Button7.Text = "Search";
         }
