@@ -118,17 +118,12 @@ namespace PrivateDiary
                 RijndaelManaged rijndaelManaged = new RijndaelManaged();
                 byte[] buffer = File.ReadAllBytes(Application.StartupPath + this.DS.ToString() + TheYear.ToString());
                 MemoryStream memoryStream1 = new MemoryStream(buffer);
-                MemoryStream memoryStream2 = memoryStream1;
-                RijndaelManaged rijndaelManaged1 = rijndaelManaged;
-                byte[] key = this.Key;
-                byte[] iv = this.Iv;
-                CryptoStreamMode mode = CryptoStreamMode.Read;
-                CryptoStream cryptoStream1 = new CryptoStream((Stream)memoryStream2, rijndaelManaged1.CreateDecryptor(key, iv), mode);
+                CryptoStream cryptoStream1 = new CryptoStream(memoryStream1, rijndaelManaged.CreateDecryptor(this.Key, this.Iv), CryptoStreamMode.Read);
                 byte[] numArray = new byte[buffer.Length];
                 string[] strArray;
                 try
                 {
-                    int num2 = (int)cryptoStream1.Read(numArray, 0, buffer.Length);
+                    cryptoStream1.Read(numArray, 0, buffer.Length);
                     cryptoStream1.Close();
                     memoryStream1.Close();
                     strArray = Encoding.UTF8.GetString(numArray).Split('ᖳ');
@@ -139,8 +134,7 @@ namespace PrivateDiary
                         this.DiaryDays[index] = strArray[index];
                         if (num3 == 5)
                         {
-                            Label lbProgress = this.LbProgress;
-                            lbProgress.Width = lbProgress.Width + 6;
+                            this.LbProgress.Width += 6;
                             this.LbProgress.Refresh();
                             num3 = 1;
                             Application.DoEvents();
@@ -157,9 +151,8 @@ namespace PrivateDiary
                     this.TextBox1.ScrollToCaret();
                     this.Button1.Text = "Loaded";
                 }
-                catch (Exception ex)
+                catch
                 {
-                    string message = ex.Message;
                     this.TextBox3.BackColor = Color.Maroon;
                     this.TextBox3.Text = "";
                     this.TmpPhrase = "";
@@ -238,8 +231,7 @@ namespace PrivateDiary
                     str4 = str4 + this.DiaryDays[index2] + "ᖳ";
                     if (num1 == 5)
                     {
-                        Label lbProgress = this.LbProgress;
-                        lbProgress.Width = lbProgress.Width + 6;
+                        this.LbProgress.Width += 6;
                         this.LbProgress.Refresh();
                         num1 = 1;
                         Application.DoEvents();
@@ -260,12 +252,7 @@ namespace PrivateDiary
                 byte[] bytes = Encoding.UTF8.GetBytes(str5);
                 RijndaelManaged rijndaelManaged1 = new RijndaelManaged();
                 MemoryStream memoryStream1 = new MemoryStream();
-                MemoryStream memoryStream2 = memoryStream1;
-                RijndaelManaged rijndaelManaged2 = rijndaelManaged1;
-                byte[] key1 = this.Key;
-                byte[] iv1 = this.Iv;
-                CryptoStreamMode mode = CryptoStreamMode.Write;
-                CryptoStream cryptoStream1 = new CryptoStream((Stream)memoryStream2, rijndaelManaged2.CreateEncryptor(key1, iv1), mode);
+                CryptoStream cryptoStream1 = new CryptoStream(memoryStream1, rijndaelManaged1.CreateEncryptor(this.Key, this.Iv), CryptoStreamMode.Write);
                 cryptoStream1.Write(bytes, 0, bytes.Length);
                 cryptoStream1.Close();
                 byte[] toArray = memoryStream1.ToArray();
@@ -276,8 +263,7 @@ namespace PrivateDiary
             }
             catch (Exception ex)
             {
-                Form1 form1 = this;
-                form1.Doah = form1.Doah + "FileSave Error while " + Environment.NewLine + str1 + Environment.NewLine + ex.Message;
+                this.Doah += "FileSave Error while " + Environment.NewLine + str1 + Environment.NewLine + ex.Message;
                 int num2 = (int)MessageBox.Show((IWin32Window)this, this.Doah, "FileSave Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
@@ -510,8 +496,7 @@ namespace PrivateDiary
                 this.DiaryLoad(this.TheDate.Year);
             }
             this.TheDate = NewDate;
-            int num1 = checked(this.TheDate.Day);
-            int num2 = Convert.ToInt32(num1.ToString().Substring(checked(this.TheDate.Day.ToString().Length - 1)));
+            int num2 = Convert.ToInt32(this.TheDate.Day.ToString().Substring(this.TheDate.Day.ToString().Length - 1));
             this.Label1.Text = this.TheDate.DayOfWeek.ToString() + " " + this.TheDate.Day.ToString();
             if (checked(checked(this.TheDate.Day > 10) && checked(this.TheDate.Day < 20)) || checked(num2 > 3 || num2 == 0))
                 this.Label1.Text += "th";
@@ -553,11 +538,7 @@ namespace PrivateDiary
                 {
                     if (this.DiaryDays[dayOfYear - 1] != "")
                     {
-                        Form1 form1 = this;
-                        DateTime dateTime = new DateTime(this.TheDate.Year, 1, 1);
-                        double num = (double)checked(dayOfYear - 1);
-                        DateTime dateTime1 = dateTime.AddDays(num);
-                        form1.TemporaryDate = dateTime1;
+                        this.TemporaryDate = new DateTime(this.TheDate.Year, 1, 1).AddDays(dayOfYear - 1);
                         this.TextBox1.Text = "No Entry for today. The next entry is on " + TemporaryDate.ToLongDateString() + ". Click this to go to that entry." + Environment.NewLine + "To create an entry for today, simply begin typing.";
                         this.TextBox1.SelectAll();
                         return;
@@ -628,9 +609,8 @@ namespace PrivateDiary
                     return;
                 this.Mspeed = int.Parse(this.TextBox2.Text);
             }
-            catch (Exception ex)
+            catch
             {
-                string message = ex.Message;
                 this.TextBox2.Text = "1";
                 int num = (int)MessageBox.Show((IWin32Window)this, "Please only use a number" + Environment.NewLine + "Thie higher the number, the LESS Sensetive", "Mouse Sensetivity Error:", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
@@ -846,8 +826,7 @@ namespace PrivateDiary
                     int num = checked(this.TextBox1.SelectionStart + this.TextBox5.Text.Length);
                     checked {
                         int dayOfYear = dateTime1.DayOfYear;
-                        int index = 366;
-                        while (dayOfYear <= index)
+                        while (dayOfYear <= 366)
                         {
                             if (dateTime1 > DateTime.Today)
                                 break;
@@ -864,10 +843,7 @@ namespace PrivateDiary
                                     return;
                                 }
                             }
-                            DateTime dateTime2 = dateTime1;
-                            int num1 = 1;
-                            DateTime dateTime3 = dateTime2.AddDays((double)num1);
-                            dateTime1 = dateTime3;
+                            dateTime1 = dateTime1.AddDays(1);
                             num = 0;
                             ++dayOfYear;
                         }
@@ -877,8 +853,7 @@ namespace PrivateDiary
                 {
                     checked {
                         int dayOfYear = dateTime1.DayOfYear;
-                        int index = 366;
-                        while (dayOfYear <= index)
+                        while (dayOfYear <= 366)
                         {
                             if (this.DiaryDays[dayOfYear - 1].Contains(this.TextBox5.Text))
                             {
@@ -891,10 +866,7 @@ namespace PrivateDiary
                                 this.Button7.Text = "Next (F3)";
                                 return;
                             }
-                            DateTime dateTime2 = dateTime1;
-                            int num = 1;
-                            DateTime dateTime3 = dateTime2.AddDays((double)num);
-                            dateTime1 = dateTime3;
+                            dateTime1 = dateTime1.AddDays(1);
                             ++dayOfYear;
                         }
                     }
@@ -927,14 +899,11 @@ namespace PrivateDiary
 
         private void button8_Click(object sender, EventArgs e)
         {
-            Size size1 = TextRenderer.MeasureText(this.TextBox1.Text, this.TextBox1.Font, this.TextBox1.ClientSize, TextFormatFlags.TextBoxControl | TextFormatFlags.WordBreak);
-            int height1 = size1.Height;
-            Size size2 = TextRenderer.MeasureText("i", this.TextBox1.Font, this.TextBox1.ClientSize, TextFormatFlags.TextBoxControl | TextFormatFlags.WordBreak);
-            int height2 = size2.Height;
+            int height1 = TextRenderer.MeasureText(this.TextBox1.Text, this.TextBox1.Font, this.TextBox1.ClientSize, TextFormatFlags.TextBoxControl | TextFormatFlags.WordBreak).Height;
+            int height2 = TextRenderer.MeasureText("i", this.TextBox1.Font, this.TextBox1.ClientSize, TextFormatFlags.TextBoxControl | TextFormatFlags.WordBreak).Height;
             int num1 = checked(this.TextBox1.Height - 4);
             int num2 = checked((int)Math.Round(Math.Floor((double)num1 / (double)height2)));
-            string[] lines = this.TextBox1.Lines;
-            int num3 = (int)MessageBox.Show(height1.ToString() + Environment.NewLine + height2.ToString() + Environment.NewLine + num1.ToString() + Environment.NewLine + num2.ToString());
+            MessageBox.Show(height1.ToString() + Environment.NewLine + height2.ToString() + Environment.NewLine + num1.ToString() + Environment.NewLine + num2.ToString());
         }
 
         private void TextBox5_Click(object sender, EventArgs e)
