@@ -73,7 +73,7 @@ namespace PrivateDiary
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(this, "Error while " + str + Environment.NewLine + initErr + Environment.NewLine + ex.Message, "Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, "Error while " + str + Environment.NewLine + initErr + Environment.NewLine + ex.Message, "Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             initErr = "Initializing FontDialogue1";
             this.addFontDialogue();
@@ -187,7 +187,7 @@ namespace PrivateDiary
             {
                 if (this.TextBox3.BackColor != Color.Purple)
                 {
-                    int num = (int)MessageBox.Show((IWin32Window)this, "Internal fuckup! please re-enter your passphrase");
+                    MessageBox.Show(this, "Internal fuckup! please re-enter your passphrase");
                 }
                 return;
             }
@@ -195,7 +195,7 @@ namespace PrivateDiary
             this.Button1.Text = "Saving";
             if (this.TmpPhrase != this.PassPhrase)
             {
-                DialogResult dialogResult = MessageBox.Show((IWin32Window)this, "Change passphrase for " + TheYear.ToString() + " to " + this.TextBox3.Text + "?", "Confirm Passphrase Change", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult dialogResult = MessageBox.Show(this, "Change passphrase for " + TheYear.ToString() + " to " + this.TextBox3.Text + "?", "Confirm Passphrase Change", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (dialogResult == DialogResult.Yes)
                 {
                     this.PassPhrase = this.TextBox3.Text;
@@ -264,7 +264,7 @@ namespace PrivateDiary
             catch (Exception ex)
             {
                 this.Doah += "FileSave Error while " + Environment.NewLine + str1 + Environment.NewLine + ex.Message;
-                int num2 = (int)MessageBox.Show((IWin32Window)this, this.Doah, "FileSave Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, this.Doah, "FileSave Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
@@ -287,7 +287,7 @@ namespace PrivateDiary
                 str = "sorting progressbar:";
                 this.LbProgress.Parent = (Control)this.Button1;
                 this.LbProgress.Location = new Point(0, 0);
-                this.LbProgress.BackColor = Color.FromArgb(64, 0, (int)byte.MaxValue, 0);
+                this.LbProgress.BackColor = Color.FromArgb(64, 0, 255, 0);
                 this.LbProgress.Width = 0;
                 this.LbProgress.BringToFront();
                 str = "sorting label parents:";
@@ -314,7 +314,7 @@ namespace PrivateDiary
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show((IWin32Window)this, "Error while " + str + Environment.NewLine + ex.Message, "Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(this, "Error while " + str + Environment.NewLine + ex.Message, "Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 str = "moving settings:";
                 this.panel1.Left = this.MonthCalendar1.Width + 2;
@@ -325,7 +325,7 @@ namespace PrivateDiary
             }
             catch (Exception ex)
             {
-                MessageBox.Show((IWin32Window)this, "Error while " + str + Environment.NewLine + ex.Message, "Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, "Error while " + str + Environment.NewLine + ex.Message, "Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -354,7 +354,7 @@ namespace PrivateDiary
             }
             catch (Exception ex)
             {
-                MessageBox.Show((IWin32Window)this, "Error while " + str + Environment.NewLine + ex.Message, "Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, "Error while " + str + Environment.NewLine + ex.Message, "Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -389,7 +389,7 @@ namespace PrivateDiary
             }
             catch (Exception ex)
             {
-                MessageBox.Show((IWin32Window)this, "Settngs Loading problem has occoured:" + Environment.NewLine + ex.Message, "Loading Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, "Settngs Loading problem has occoured:" + Environment.NewLine + ex.Message, "Loading Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
@@ -412,7 +412,7 @@ namespace PrivateDiary
             }
             catch (Exception ex)
             {
-                MessageBox.Show((IWin32Window)this, "Settngs Saving problem has occoured:" + Environment.NewLine + ex.Message, "File Save Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, "Settngs Saving problem has occoured:" + Environment.NewLine + ex.Message, "File Save Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -445,10 +445,10 @@ namespace PrivateDiary
         {
             if (e.Button != MouseButtons.Left || Cursor.Position.Y < checked(this.MouseY + 8) && Cursor.Position.Y > checked(this.MouseY - 8))
                 return;
-            int num = Convert.ToInt32(Math.Round(Convert.ToDouble(checked(Control.MousePosition.Y - this.MouseY)) / 8.0) * -1.0);
+            int num = Convert.ToInt32(Math.Round((Control.MousePosition.Y - this.MouseY) / 8.0) * -1.0);
             DateTime newDate = this.TheDate;
             if (this.AmountChange == "Day")
-                newDate = this.TheDate.AddDays((double)num);
+                newDate = this.TheDate.AddDays(num);
             else if (this.AmountChange == "Month")
                 newDate = this.TheDate.AddMonths(num);
             else if (this.AmountChange == "Year")
@@ -464,11 +464,11 @@ namespace PrivateDiary
             if (e.Delta > 0)
                 num = 1;
             else
-                checked { num = -1; }
+                num = -1;
             if (this.AmountChange == "")
                 return;
             if (this.AmountChange == "Day")
-                newDate = this.TheDate.AddDays((double)num);
+                newDate = this.TheDate.AddDays(num);
             else if (this.AmountChange == "Month")
                 newDate = this.TheDate.AddMonths(num);
             else if (this.AmountChange == "Year")
@@ -498,7 +498,7 @@ namespace PrivateDiary
             this.TheDate = NewDate;
             int num2 = Convert.ToInt32(this.TheDate.Day.ToString().Substring(this.TheDate.Day.ToString().Length - 1));
             this.Label1.Text = this.TheDate.DayOfWeek.ToString() + " " + this.TheDate.Day.ToString();
-            if (checked(checked(this.TheDate.Day > 10) && checked(this.TheDate.Day < 20)) || checked(num2 > 3 || num2 == 0))
+            if (this.TheDate.Day > 10 && this.TheDate.Day < 20 || num2 > 3 || num2 == 0)
                 this.Label1.Text += "th";
             else if (num2 == 3)
                 this.Label1.Text += "rd";
@@ -546,7 +546,7 @@ namespace PrivateDiary
                     else
                         checked { ++dayOfYear; }
                 }
-                if (!(this.TheDate != DateTime.Today))
+                if (this.TheDate == DateTime.Today)
                     return;
                 this.TextBox1.Text = "There are no more entries for this year.";
             }
@@ -561,18 +561,18 @@ namespace PrivateDiary
             }
             else
             {
-                if (!(e.KeyCode == Keys.Return | e.KeyCode == Keys.Return))
+                if (e.KeyCode != Keys.Return)
                     return;
                 e.SuppressKeyPress = true;
                 int selectionStart = this.TextBox1.SelectionStart;
                 if (this.CheckBox3.Checked)
                 {
-                    this.TextBox1.SelectedText = Convert.ToString('\r') + Convert.ToString('\n') + Convert.ToString('\r') + Convert.ToString('\n');
+                    this.TextBox1.SelectedText = "\r\n\r\n";
                     this.TextBox1.SelectionStart = checked(selectionStart + 4);
                 }
                 else
                 {
-                    this.TextBox1.SelectedText = Convert.ToString('\r') + Convert.ToString('\n');
+                    this.TextBox1.SelectedText = "\r\n";
                     this.TextBox1.SelectionStart = checked(selectionStart + 2);
                 }
                 this.TextBox1.ScrollToCaret();
@@ -612,7 +612,7 @@ namespace PrivateDiary
             catch
             {
                 this.TextBox2.Text = "1";
-                int num = (int)MessageBox.Show((IWin32Window)this, "Please only use a number" + Environment.NewLine + "Thie higher the number, the LESS Sensetive", "Mouse Sensetivity Error:", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this, "Please only use a number" + Environment.NewLine + "Thie higher the number, the LESS Sensetive", "Mouse Sensetivity Error:", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
@@ -633,14 +633,14 @@ namespace PrivateDiary
 
         private void TextBox3_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if ((int)e.KeyChar != 13)
+            if (e.KeyChar != (char)Keys.Return)
                 return;
             if (this.TextBox3.Text.Length > 0)
             {
                 this.TmpPhrase = this.TextBox3.Text;
                 if (this.TextBox3.BackColor == Color.Green)
                 {
-                    DialogResult dialogResult = MessageBox.Show((IWin32Window)this, "Change passphrase for " + this.TheDate.Year.ToString() + " to " + this.TmpPhrase + "?", "Confirm Passphrase Change", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    DialogResult dialogResult = MessageBox.Show(this, "Change passphrase for " + this.TheDate.Year.ToString() + " to " + this.TmpPhrase + "?", "Confirm Passphrase Change", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (dialogResult == DialogResult.Yes)
                     {
                         this.PassPhrase = this.TmpPhrase;
@@ -696,14 +696,14 @@ namespace PrivateDiary
             }
             else
             {
-                int num = (int)MessageBox.Show((IWin32Window)this, "please enter at least one character as your passphrase" + Environment.NewLine + "Press Enter when done.", "Password:", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this, "please enter at least one character as your passphrase" + Environment.NewLine + "Press Enter when done.", "Password:", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             this.TextBox3.Text = "";
         }
 
         protected void LoadTheSettings()
         {
-            this.BeginInvoke((Delegate)new Form1.TimerDelegate(this.SettingsLoad));
+            this.BeginInvoke(new TimerDelegate(this.SettingsLoad));
         }
 
         private void CheckBox1_CheckedChanged(object sender, EventArgs e)
@@ -873,11 +873,11 @@ namespace PrivateDiary
                 }
                 if (this.Button7.Text == "Search")
                 {
-                    int num = (int)MessageBox.Show((IWin32Window)this, "Cant find '" + this.TextBox5.Text + "'.", "Search Result:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(this, "Cant find '" + this.TextBox5.Text + "'.", "Search Result:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 else
                 {
-                    int num = (int)MessageBox.Show((IWin32Window)this, "No more instances of '" + this.TextBox5.Text + "' this year.", "Search Result:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(this, "No more instances of '" + this.TextBox5.Text + "' this year.", "Search Result:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 this.Button7.Text = "Search";
             }
@@ -892,7 +892,7 @@ namespace PrivateDiary
 
         private void TextBox5_KeyDown(object sender, KeyEventArgs e)
         {
-            if (!(e.KeyCode == Keys.Return | e.KeyCode == Keys.Return))
+            if (e.KeyCode != Keys.Return)
                 return;
             this.SearchForText();
         }
@@ -902,7 +902,7 @@ namespace PrivateDiary
             int height1 = TextRenderer.MeasureText(this.TextBox1.Text, this.TextBox1.Font, this.TextBox1.ClientSize, TextFormatFlags.TextBoxControl | TextFormatFlags.WordBreak).Height;
             int height2 = TextRenderer.MeasureText("i", this.TextBox1.Font, this.TextBox1.ClientSize, TextFormatFlags.TextBoxControl | TextFormatFlags.WordBreak).Height;
             int num1 = checked(this.TextBox1.Height - 4);
-            int num2 = checked((int)Math.Round(Math.Floor((double)num1 / (double)height2)));
+            int num2 = (int)Math.Floor((double)num1 / height2);
             MessageBox.Show(height1.ToString() + Environment.NewLine + height2.ToString() + Environment.NewLine + num1.ToString() + Environment.NewLine + num2.ToString());
         }
 
