@@ -19,7 +19,7 @@ namespace PrivateDiary
         private int MouseY;
         private DateTime TheDate;
         private DateTime TemporaryDate;
-        private string Doah;
+        private string SaveErrors;
         private string PassPhrase;
         private int Mspeed = 25;
         private string AmountChange;
@@ -263,8 +263,8 @@ namespace PrivateDiary
             }
             catch (Exception ex)
             {
-                this.Doah += "FileSave Error while " + Environment.NewLine + str1 + Environment.NewLine + ex.Message;
-                MessageBox.Show(this, this.Doah, "FileSave Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                this.SaveErrors += "FileSave Error while " + Environment.NewLine + str1 + Environment.NewLine + ex.Message;
+                MessageBox.Show(this, this.SaveErrors, "FileSave Error:", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
@@ -345,11 +345,11 @@ namespace PrivateDiary
                 int num = checked(this.Button4.Height + 16);
                 this.button8.Location = new Point(checked(this.Width - 102), num);
                 this.Button5.Width = this.Width - 8;
-                int y = checked((this.Width - (this.Label1.Width + this.Label2.Width + this.Label3.Width)) / 2);
-                this.Label1.Location = new Point(y, 5);
-                int x1 = checked(this.Label1.Width + y);
+                int x = checked((this.Width - (this.Label1.Width + this.Label2.Width + this.Label3.Width)) / 2);
+                this.Label1.Location = new Point(x, 5);
+                int x1 = checked(this.Label1.Width + x);
                 this.Label2.Location = new Point(x1, 5);
-                int x2 = checked(this.Label1.Width + this.Label2.Width + y);
+                int x2 = checked(this.Label1.Width + this.Label2.Width + x);
                 this.Label3.Location = new Point(x2, 5);
             }
             catch (Exception ex)
